@@ -1,0 +1,10 @@
+namespace TriangleNet.Smoothing
+{
+	/// <summary>
+	/// Improves the quality of the mesh's triangles.
+	/// </summary>
+	public interface ISmoother
+	{
+		void Smooth();
+	}
+}
