@@ -84,6 +84,8 @@ public class SceneTests
 		Host.Frame();
 		Assert.True(hero.CanMove && hero.CanShoot && firefly._canMove && firefly.BackToPlayer && follow.Controlled);
 		Assert.True(scene == null);
+		// Off its mark, back to the mouse.
+		Assert.NotEqual(new Vector3(5, 3, 0), firefly.transform.position);
 	}
 
 	[Fact]
@@ -98,7 +100,9 @@ public class SceneTests
 		Host.Frame();
 		Assert.False(firefly._canMove);
 		Assert.True(hero.CanMove);
+		Vector3 frozen = firefly.transform.position;
 		Host.Frame();
+		Assert.Equal(frozen, firefly.transform.position);
 		Assert.False(hero.CanMove || hero.CanShoot);
 		Assert.True(scene._bubbles[0].activeSelf);
 
@@ -124,12 +128,14 @@ public class SceneTests
 		Assert.False(firefly._canMove);
 		hero.GetComponent<Rigidbody2D>().gravityScale = 1;
 
-		float lowest = 0, furthest = 0;
+		float lowest = 0, released = 0, furthest = 0;
 		bool black = false;
 		Assert.True(Host.RunUntil(() =>
 		{
 			if (Camera.main.orthographicSize != 6)
 				lowest = Math.Min(lowest, hero.transform.position.y);
+			else
+				released = Math.Min(released, hero.transform.position.y);
 			furthest = Math.Max(furthest, hero.transform.position.x);
 			black |= cover.color == Color.black;
 			return !scene;
@@ -137,7 +143,9 @@ public class SceneTests
 
 		Assert.True(furthest > 2);
 		Assert.Equal(new[] { "jump", "jump" }, hero._anim.triggers);
+		// Kept above the limit until the camera is handed back, then let fall.
 		Assert.InRange(lowest, -1.2f, 0);
+		Assert.True(released < -2);
 		Assert.True(black);
 		Assert.Equal(Color.clear, cover.color);
 		Assert.Equal(6, Camera.main.orthographicSize);

@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public override bool Equals(object o) => o is Vector2 v && this == v;
+		// Equality is approximate, so equal values can only share one hash.
 		public override int GetHashCode() => 0;
 		public override string ToString() => $"({x:0.00}, {y:0.00})";
 	}
