@@ -15,8 +15,11 @@ namespace UnityEngine
 		static readonly List<Invocation> invocations = new List<Invocation>();
 		internal static int frame;
 
-		// Game time, in whole frames of Time.deltaTime; the small margin absorbs rounding.
-		internal static double now => frame * (double)Time.deltaTime + 1e-4;
+		// Game time, in whole frames of Time.deltaTime.
+		internal static double now => frame * (double)Time.deltaTime;
+
+		// Whether game time has come to that time; the small margin absorbs rounding.
+		internal static bool Reached(double time) => now + 1e-4 >= time;
 
 		// An empty scene at time 0, with the input released.
 		public static void Reset()
@@ -74,7 +77,7 @@ namespace UnityEngine
 			foreach (Invocation i in invocations.ToArray())
 				if (!i.owner)
 					invocations.Remove(i);
-				else if (now >= i.due)
+				else if (Reached(i.due))
 				{
 					if (i.rate > 0)
 						i.due += i.rate;
@@ -114,7 +117,7 @@ namespace UnityEngine
 		}
 
 		internal static void Invoke(MonoBehaviour owner, string method, float time, float rate) =>
-			invocations.Add(new Invocation { owner = owner, method = method, due = now - 1e-4 + time, rate = rate });
+			invocations.Add(new Invocation { owner = owner, method = method, due = now + time, rate = rate });
 
 		class Invocation
 		{
@@ -154,14 +157,14 @@ namespace UnityEngine
 			this.routine = routine;
 		}
 
-		internal bool Ready => frame < Host.frame && (wait is Coroutine c ? c.done : Host.now >= until);
+		internal bool Ready => frame < Host.frame && (wait is Coroutine c ? c.done : Host.Reached(until));
 
 		internal void Step()
 		{
 			frame = Host.frame;
 			done = !routine.MoveNext();
 			wait = done ? null : routine.Current;
-			until = wait is WaitForSeconds w ? Host.now - 1e-4 + w.seconds : 0;
+			until = wait is WaitForSeconds w ? Host.now + w.seconds : 0;
 		}
 	}
 }

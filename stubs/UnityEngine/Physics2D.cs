@@ -120,7 +120,7 @@ namespace UnityEngine
 		// which one has a body: trigger messages where either is a trigger, else collision ones.
 		internal static void Step()
 		{
-			foreach (GameObject g in Host.scene.ToArray())
+			foreach (GameObject g in Host.scene)
 				if (g.activeSelf && g.GetComponent<Rigidbody2D>() is Rigidbody2D body)
 					body.Step();
 
