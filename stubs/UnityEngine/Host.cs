@@ -46,12 +46,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frame++;
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject g in scene)
-				if (g.activeSelf)
-					foreach (Component c in g.components)
-						if (c is MonoBehaviour m)
-							scripts.Add(m);
+			List<MonoBehaviour> scripts = Components<MonoBehaviour>();
 
 			foreach (MonoBehaviour m in scripts)
 				if (!m.awoken)
@@ -95,6 +90,18 @@ namespace UnityEngine
 			}
 			doomed.Clear();
 			Input.EndFrame();
+		}
+
+		// The T components of the scene's active objects, in scene order.
+		internal static List<T> Components<T>() where T : Component
+		{
+			List<T> list = new List<T>();
+			foreach (GameObject g in scene)
+				if (g.activeSelf)
+					foreach (Component c in g.components)
+						if (c is T found)
+							list.Add(found);
+			return list;
 		}
 
 		// Runs frames until done holds or the seconds have passed; tells whether done holds.

@@ -105,24 +105,14 @@ namespace UnityEngine
 			return near <= far;
 		}
 
-		static List<Collider2D> Colliders()
-		{
-			List<Collider2D> list = new List<Collider2D>();
-			foreach (GameObject g in Host.scene)
-				if (g.activeSelf)
-					foreach (Component c in g.components)
-						if (c is Collider2D col && col.enabled)
-							list.Add(col);
-			return list;
-		}
+		static List<Collider2D> Colliders() => Host.Components<Collider2D>().FindAll(c => c.enabled);
 
 		// Moves the bodies, then sends Enter, Stay and Exit for the pairs of overlapping colliders of
 		// which one has a body: trigger messages where either is a trigger, else collision ones.
 		internal static void Step()
 		{
-			foreach (GameObject g in Host.scene)
-				if (g.activeSelf && g.GetComponent<Rigidbody2D>() is Rigidbody2D body)
-					body.Step();
+			foreach (Rigidbody2D body in Host.Components<Rigidbody2D>())
+				body.Step();
 
 			List<Collider2D> colliders = Colliders();
 			HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
