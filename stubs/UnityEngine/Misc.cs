@@ -51,16 +51,7 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5;
 
 		// The camera on the object tagged "MainCamera".
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject g in Host.scene)
-					if (g.activeSelf && g.tag == "MainCamera" && g.GetComponent<Camera>() is Camera c)
-						return c;
-				return null;
-			}
-		}
+		public static Camera main => Host.Components<Camera>().Find(c => c.tag == "MainCamera");
 
 		// An orthographic view of the screen centred on the camera; the depth is added to its z.
 		public Vector3 ScreenToWorldPoint(Vector3 position)

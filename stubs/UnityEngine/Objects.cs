@@ -42,16 +42,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static T FindObjectOfType<T>() where T : Component
-		{
-			foreach (GameObject g in Host.scene)
-			{
-				T c = g.activeSelf ? g.GetComponent<T>() : null;
-				if (c)
-					return c;
-			}
-			return null;
-		}
+		public static T FindObjectOfType<T>() where T : Component => Host.Components<T>().Find(c => c);
 	}
 
 	public sealed class GameObject : Object
