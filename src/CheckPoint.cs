@@ -10,7 +10,7 @@ public class CheckPoint : MonoBehaviour
 
 	private void Start()
 	{
-		_respawnPoint = GetComponentInChildren<Transform>();
+		_respawnPoint = transform.childCount > 0 ? transform.GetChild(0) : transform;
 		_worldManager = FindObjectOfType<WorldManager>();
 	}
 

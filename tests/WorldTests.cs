@@ -45,6 +45,15 @@ public class WorldTests
 		hero.Respawn();
 		Assert.Equal(new Vector3(3, 0, 0), hero.transform.position);
 		Assert.Equal(2, world.ActualTable);
+
+		// A checkpoint with a child marker respawns him at the marker.
+		GameObject marked = Level.Box("Marked CheckPoint", 6, 0);
+		marked.AddComponent<CheckPoint>();
+		Level.Mark(6, 2).SetParent(marked.transform);
+		Host.Frame();
+		Level.Put(hero, 6, 0);
+		Host.Frame();
+		Assert.Equal(new Vector3(6, 2, 0), hero.CheckPoint);
 	}
 
 	[Fact]

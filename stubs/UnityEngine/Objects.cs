@@ -93,15 +93,19 @@ namespace UnityEngine
 		internal override bool Alive => !destroyed && gameObject.Alive;
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-
-		// No object has children here, so the object itself, searched first as in Unity, is all.
-		public T GetComponentInChildren<T>() where T : Component => GetComponent<T>();
 	}
 
 	public class Transform : Component
 	{
+		readonly List<Transform> _children = new List<Transform>();
 		public Vector3 position { get; set; }
 		public Vector3 eulerAngles { get; set; }
+		public int childCount => _children.Count;
+
+		public Transform GetChild(int index) => _children[index];
+
+		// A child keeps its own position here: it doesn't move with its parent.
+		public void SetParent(Transform parent) => parent._children.Add(this);
 
 		public void Rotate(float x, float y, float z) => eulerAngles += new Vector3(x, y, z);
 	}
