@@ -30,8 +30,7 @@ public class Ladder : MonoBehaviour {
 			{
 				_playRb.velocity = Vector2.zero;
 				_playRb.gravityScale = 0;
-				_playRb.constraints = RigidbodyConstraints2D.FreezePositionX;
-				_playRb.constraints = RigidbodyConstraints2D.FreezeRotation;
+				_playRb.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
 				_playController.Climbing = true;
 				// Turns off the landing collider so the player can climb through it; leaving the
 				// ladder turns it back on.
