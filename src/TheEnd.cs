@@ -63,7 +63,7 @@ public class TheEnd : MonoBehaviour
 
 	    float _elapsedTime = 0f;
 
-        while (Vector2.Distance((Vector2)Camera.main.transform.position,_newPosition) >= 0.5f)
+        while (Vector2.Distance(Camera.main.transform.position,_newPosition) >= 0.5f)
         {
             // The Lerp fraction grows every frame, so the camera eases in and reaches the node
             // once the fraction hits 1. With _cameraSpeed 0.5 that takes 2 s; the loop stops
